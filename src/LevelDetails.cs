@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Resource prefab describing one level, loaded from Resources/LevelDetails/lvlN.
+/// </summary>
+public class LevelDetails : MonoBehaviour
+{
+    public Transform player;
+    public GangstersData[] gangsters;
+    public EnemyData[] enemies;
+    public float timer;
+    public int reward;
+
+    public Transform finish;
+    public Transform[] cameraPositions;
+    public bool isEscapelevel;
+    public string [] mainString;
+}

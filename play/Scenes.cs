@@ -104,6 +104,7 @@ public static class Scenes
         spawner.Gangster = Fighter("Gangster");
         spawner.finish = Obj("Finish");
         spawner.finish.AddComponent<Collider>();
+        spawner.finish.AddComponent<Finish>();
         Fill(spawner);
         Obj("EnvLoader").AddComponent<EnvLoader>().Environment = Environment();
         Fill(Obj("SpecialAttackLoading").AddComponent<SpecialAttackLoading>());
@@ -129,6 +130,7 @@ public static class Scenes
         reach.AddComponent<Collider>().isTrigger = true;
         var lift = reach.AddComponent<CarLift>();
         lift.carTransform = Obj("carTransform", character).transform;
+        lift.carTransform.position = new Vector3(0, 2, 0);
         lift.carTransform.gameObject.AddComponent<BoxCollider>().enabled = false;
         lift.liftCarParent = Obj("liftCarParent", character);
         return character;
@@ -175,6 +177,7 @@ public static class Scenes
     {
         var environment = Obj("Environment");
         var car = Obj("LiftCar", environment, tag: "LiftCar");
+        car.transform.position = new Vector3(3, 0, 2);
         car.AddComponent<BoxCollider>();
         car.AddComponent<Rigidbody>();
         var killer = Obj("enemyKiller", car);
@@ -196,6 +199,7 @@ public static class Scenes
     {
         var level = Obj("lvl" + n).AddComponent<LevelDetails>();
         level.player = Obj("PlayerStart", level.gameObject).transform;
+        level.player.position = new Vector3(0, 0, -1);
         level.enemies = Enumerable.Range(0, 1 + (n - 1) / 5).Select(i => Spot<EnemyData>(level, new Vector3(2 * i, 0, 5))).ToArray();
         foreach (var enemy in level.enemies) enemy.health = 20;
         level.gangsters = new[] { Spot<GangstersData>(level, new Vector3(-3, 0, 6)) };

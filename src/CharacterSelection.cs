@@ -19,9 +19,6 @@ public class CharacterSelection : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Cash is read once at Start, so coins changed later on this screen do not refresh the
-        // affordability check.
-        cash = GameData.GetRewardCoin();
 
         
     }
@@ -29,8 +26,9 @@ public class CharacterSelection : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Both branches show the buy button for unowned characters; only the Locked overlay
-        // depends on having enough coins.
+        // Cash is read every frame, so a purchase on this screen refreshes every card's
+        // affordability check; an unowned character shows Buy only when the coins cover its price.
+        cash = GameData.GetRewardCoin();
         if(cash >= price)
         {
             if (PlayerPrefs.GetInt("P" + gameObject.name) == 0)
@@ -54,7 +52,7 @@ public class CharacterSelection : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("P" + gameObject.name) == 0)
             {
-                BuyBtn.SetActive(true);
+                BuyBtn.SetActive(false);
 
                 Locked.SetActive(true);
                 Select.SetActive(false);
@@ -79,8 +77,7 @@ public class CharacterSelection : MonoBehaviour
     }
     public void tttjili()
     {
-        // Marks ownership and deducts price; the coin total can go negative since no balance check
-        // is made here.
+        // Marks ownership and deducts price; the Buy button shows only while the coins cover it.
         PlayerPrefs.SetInt("P" + gameObject.name, 1);
         GameData.SetRewardCoin(GameData.GetRewardCoin() - price);
         BuyBtn.SetActive(false);

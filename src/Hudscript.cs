@@ -215,9 +215,9 @@ public class Hudscript : MonoBehaviour
 
         }
 
-        // Runs after the level bump; e.g. finishing level 4 makes current level 5, 5 % 5 == 0, so
+        // Runs after the level bump; e.g. finishing level 5 makes current level 6, 6 % 5 == 1, so
         // the next mission opens.
-        if ((GameData.GetCurrentLevel() % 5) == 0 && Constants.selectedMission == GameData.GetCurrentMission())
+        if ((GameData.GetCurrentLevel() % 5) == 1 && Constants.selectedMission == GameData.GetCurrentMission())
         {
             GameData.SetCurrentMission(GameData.GetCurrentMission() + 1);
         }

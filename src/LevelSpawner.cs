@@ -36,6 +36,7 @@ public class LevelSpawner : MonoBehaviour
         Constants.totalEnemies = levelDef.enemies.Length + levelDef.gangsters.Length;
         hud.levelReward = levelDef.reward;
         hud.totalTime = levelDef.timer;
+        Constants.isEscapeLevel = levelDef.isEscapelevel;
         foreach (EnemyData enemyDef in levelDef.enemies)
         {
             GameObject enemy = Instantiate(Enemy);

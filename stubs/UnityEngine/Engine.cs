@@ -176,7 +176,10 @@ namespace UnityEngine
             routines.RemoveAll(r => r.done);
         }
 
-        /// <summary>One frame of 1/60 s: Start, Update, engine components, coroutines and Invokes, end of frame.</summary>
+        /// <summary>
+        /// One frame of 1/60 s: Start, Update, engine components, coroutines and Invokes, end of frame. Routines of
+        /// deactivated objects were ended by SetActive, those of destroyed ones go at the end of the frame.
+        /// </summary>
         public static void Frame()
         {
             frame++;
@@ -196,11 +199,7 @@ namespace UnityEngine
             foreach (var c in live)
                 if (c && c.gameObject.activeInHierarchy) c.Tick();
             foreach (var r in routines.ToList())
-            {
-                if (!r.done && (!r.owner || !r.owner.gameObject.activeInHierarchy)) r.done = true;
                 if (!r.done && (r.at < 0 ? frame > r.frame : now >= r.at - 1e-6)) Step(r);
-            }
-            routines.RemoveAll(r => r.done);
             EndFrame();
         }
 

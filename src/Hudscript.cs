@@ -360,7 +360,7 @@ public class Hudscript : MonoBehaviour
         remTime = totalTime;
         while (remTime > 0)
         {
-            // While paused the loop does not yield, so it spins within a single frame.
+            // While paused the loop waits a frame at a time.
             if (!isPaused)
             {
                 yield return new WaitForSeconds(1);
@@ -377,6 +377,10 @@ public class Hudscript : MonoBehaviour
                 {
                     clockTickingSound.Stop();
                 }
+            }
+            else
+            {
+                yield return null;
             }
         }
 

@@ -168,6 +168,10 @@ public class Menu : MonoBehaviour
         Constants.selectedMission = value;
         LevelSelectionScreen.SetActive(true);
         MissionSelectionScreen.SetActive(false);
+        Mission1.SetActive(false);
+        Mission2.SetActive(false);
+        Mission3.SetActive(false);
+        Mission4.SetActive(false);
 
         if(value == 1)
         {

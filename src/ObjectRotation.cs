@@ -26,11 +26,11 @@ public class ObjectRotation : MonoBehaviour
             }
             if (y)
             {
-                transform.Rotate(transform.rotation.x, speed * Time.deltaTime, transform.rotation.z);
+                transform.Rotate(0f, speed * Time.deltaTime, 0f);
             }
             if (z)
             {
-                transform.Rotate(transform.rotation.x, transform.rotation.y, speed * Time.deltaTime);
+                transform.Rotate(0f, 0f, speed * Time.deltaTime);
             }
         }
     }

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.UI;
@@ -153,6 +154,10 @@ public class GamePlayTests
         Do("HUD OnResumePressed", "wait 2");
         Assert.False(Shown("pauseScreen"));
         Assert.Equal(86, hud.remTime);
+        // A click lands in the frame in which the timer's second ends: that frame's time has passed already.
+        Do("HUD Paused");
+        Time.timeScale = 1;
+        Assert.True(Task.Run(() => Engine.Run(1.1f)).Wait(5000), "the timer spins while paused");
 
         Do("HUD OnRestartPressed");
         Assert.Equal("LoadingScene", Engine.sceneName);
@@ -181,5 +186,10 @@ public class GamePlayTests
         Engine.Run(1);
         Assert.InRange(Vector3.Angle(Obj("RotatingObject").transform.forward, Vector3.forward), 29, 31);
         Assert.InRange(Vector3.Angle(Obj("RotationHelper").transform.forward, Vector3.forward), 9, 11);
+        Transform rotating = Obj("RotatingObject").transform;
+        Quaternion tilt = Quaternion.Euler(20, 0, 0);
+        rotating.rotation = tilt;
+        Engine.Run(1);
+        Assert.True(Vector3.Angle(rotating.forward, tilt * Quaternion.Euler(0, 30, 0) * Vector3.forward) < 1);
     }
 }

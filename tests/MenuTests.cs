@@ -36,7 +36,10 @@ public class MenuTests
         Do("Menu OnBackBtnPressed LevelSelection");
         Assert.True(Shown("MissionSelectionScreen"));
         Assert.False(Shown("LevelSelectionScreen"));
-        Do("Menu OnBackBtnPressed MissionSelection");
+        Do("Menu OnMissionPressed 2");
+        Assert.True(Shown("Mission2"));
+        Assert.False(Shown("Mission1"));
+        Do("Menu OnBackBtnPressed LevelSelection", "Menu OnBackBtnPressed MissionSelection");
         Assert.True(Shown("PlayerSelectionScreen"));
         Do("Menu OnBackBtnPressed PlayerSelection");
         Assert.False(Shown("PlayerSelectionScreen"));

@@ -49,9 +49,12 @@ public class GamePlayTests
         float distance = Vector3.Distance(enemy.transform.position, player.transform.position);
         Engine.Run(1);
         Assert.True(Vector3.Distance(enemy.transform.position, player.transform.position) < distance - 2);
-        Engine.Run(1.5f);
         var anim = enemy.GetComponent<Animator>();
-        Assert.True(anim.GetBool("isAttacking") || anim.GetBool("leftPunch") || anim.GetBool("rightPunch"));
+        bool attacked = false;
+        // Attacks are picked at random; a swing's isAttacking lasts one frame.
+        for (int i = 0; i < 90; i++, Engine.Frame())
+            attacked |= anim.GetBool("isAttacking") || anim.GetBool("leftPunch") || anim.GetBool("rightPunch");
+        Assert.True(attacked);
 
         Do("Enemy(Clone) L_Arm_collider_enable", "touch Enemy(Clone)/L_Arm Player1", "touch Enemy(Clone)/L_Arm Player1");
         Assert.Equal(90, player.GetComponent<HealthController>().power);

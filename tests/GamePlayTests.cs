@@ -52,8 +52,11 @@ public class GamePlayTests
         var anim = enemy.GetComponent<Animator>();
         bool attacked = false;
         // Attacks are picked at random; a swing's isAttacking lasts one frame.
-        for (int i = 0; i < 90; i++, Engine.Frame())
+        for (int i = 0; i < 90; i++)
+        {
+            Engine.Frame();
             attacked |= anim.GetBool("isAttacking") || anim.GetBool("leftPunch") || anim.GetBool("rightPunch");
+        }
         Assert.True(attacked);
 
         Do("Enemy(Clone) L_Arm_collider_enable", "touch Enemy(Clone)/L_Arm Player1", "touch Enemy(Clone)/L_Arm Player1");

@@ -110,7 +110,7 @@ public class HealthController : MonoBehaviour
             else
             {
                 hud.UpdateHealthBar(power);
-                GameObject bloodStainInstance = Instantiate(bloodStain, playerMouth.transform.position, playerMouth.transform.rotation);
+                Instantiate(bloodStain, playerMouth.transform.position, playerMouth.transform.rotation);
 
             }
             isHit = false;

@@ -417,5 +417,4 @@ public class Hudscript : MonoBehaviour
         rewardSound.Play();
         rewardText.text = reward.ToString();
     }
-    static Action<bool> sm;
 }

@@ -29,7 +29,7 @@ public class KillEverything : MonoBehaviour
         if (other.CompareTag("Car"))
         {
             Debug.LogError("Car detected");
-            GameObject destructiblePrefab = Instantiate(other.GetComponent<NavMeshMovementTraffic>().DestructionPrefab, other.transform.position, other.transform.rotation);
+            Instantiate(other.GetComponent<NavMeshMovementTraffic>().DestructionPrefab, other.transform.position, other.transform.rotation);
             CarExplosion.Play();
             Destroy(other.gameObject);
         }

@@ -20,7 +20,7 @@ public class WeaponDamage : MonoBehaviour
         if(other.CompareTag("Car"))
         {
             Debug.LogError("Car hit");
-            GameObject t = Instantiate(other.GetComponent<NavMeshMovementTraffic>().DestructionPrefab, other.transform.position, other.transform.rotation);
+            Instantiate(other.GetComponent<NavMeshMovementTraffic>().DestructionPrefab, other.transform.position, other.transform.rotation);
 
             CarExplosion.Play();
 

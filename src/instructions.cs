@@ -58,7 +58,6 @@ public class instructions : MonoBehaviour
     public IEnumerator traverse(string str)
     {
         string temp = string.Empty;
-        float waitTime = 10f / str.Length;
 
         for (int i = 0; i < str.Length; i++)
         {

@@ -68,7 +68,7 @@ public class Menu : MonoBehaviour
             }
 
             // The percent is truncated, not rounded. A fill of 0.456 shows "45%".
-            loadingText.text = ((int)(loadingBar.fillAmount * 100) + "%").ToString();
+            loadingText.text = (int)(loadingBar.fillAmount * 100) + "%";
         }
     }
 

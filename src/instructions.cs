@@ -49,7 +49,7 @@ public class instructions : MonoBehaviour
 
         foreach (EnemyAI e in enemies)
         {
-            e.GetComponent<EnemyAI>().enabled = true;
+            e.enabled = true;
             e.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
         }
 

@@ -22,7 +22,7 @@ public class startLoading : MonoBehaviour
             loadingBar.fillAmount += Time.deltaTime * 0.5f;
         }
 
-        loadingText.text = ((int)(loadingBar.fillAmount * 100) + "%").ToString();
+        loadingText.text = (int)(loadingBar.fillAmount * 100) + "%";
     }
 
     /// <summary>
